@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IGSDataDownloader.Properties;
 using System.IO;
-using Utility;
+using static IGSDataDownloader.Utility;
 
 namespace IGSDataDownloader
 {
