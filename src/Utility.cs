@@ -205,10 +205,8 @@ namespace IGSDataDownloader
                     if (File.Exists(logFile))
                     {
                         // The backup name is built from the current culture's short date and long
-                        // time, with colons replaced. A date format containing '/' produces a path
-                        // with extra folder levels, which makes Copy fail, and the catch below
-                        // only traces that failure.
-                        string strbaklog = logFile + "_" + DateTime.Now.ToShortDateString() + "_" + DateTime.Now.ToLongTimeString().Replace(":", "-") + ".bak";
+                        // time, with slashes and colons replaced, so the copy lands beside the log.
+                        string strbaklog = logFile + "_" + DateTime.Now.ToShortDateString().Replace("/", "-") + "_" + DateTime.Now.ToLongTimeString().Replace(":", "-") + ".bak";
                         File.Copy(logFile, strbaklog, true);
                     }
                 }

@@ -1,0 +1,104 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using IGSDataDownloader.Properties;
+using Xunit;
+using static IGSDataDownloader.Tests.FormDriver;
+
+namespace IGSDataDownloader.Tests
+{
+    /// <summary>
+    /// Job 8, 开始下载, against a real FTP server on 127.0.0.1 holding .Z files in the WHU layout.
+    /// </summary>
+    public class DownloadTests
+    {
+        static Process StartFtpServer(string folder, out int port)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            var server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + " -d " + folder) { UseShellExecute = false, RedirectStandardError = true });
+            server.ErrorDataReceived += (s, e) => { };
+            server.BeginErrorReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return server; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            server.Kill();
+            throw new Exception("FTP server did not start");
+        }
+
+        [Fact]
+        public void Download_UnpacksPresentFileAndLogsMissingOne()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "igs-ftp-" + Guid.NewGuid().ToString("N"));
+            string products = Path.Combine(root, "ftp", "pub", "gps", "products", "2086");
+            string save = Path.Combine(root, "save");
+            Directory.CreateDirectory(products);
+            string text = string.Concat(System.Linq.Enumerable.Repeat("PG01  -2345.678901  12345.678901  21234.567890\n", 200));
+            File.WriteAllText(Path.Combine(products, "igs20863.sp3"), text);
+            Process.Start("compress", "-f " + Path.Combine(products, "igs20863.sp3")).WaitForExit();
+
+            string whu = Utility.FtpServer.WHUFtpServer;
+            Process server = StartFtpServer(Path.Combine(root, "ftp"), out int port);
+            try
+            {
+                Run(() =>
+                {
+                    Settings.Default.SavePath = save;
+                    Settings.Default.ServerAddress = "WHU";
+                    Utility.FtpServer.WHUFtpServer = "ftp://127.0.0.1:" + port + "/pub/gps/";
+                    using (var boxes = new MessageBoxes())
+                    using (var form = ShowMain())
+                    {
+                        Find<DateTimePicker>(form, "dateTimePicker1").Value = new DateTime(2020, 1, 1);
+                        var type = Find<ComboBox>(form, "comboBox_DataType");
+                        type.SelectedItem = "精密星历（*.sp3）";
+                        Click(form, "button_AddDataType");
+                        type.SelectedItem = "精密钟差（*.clk）";
+                        Click(form, "button_AddDataType");
+
+                        Click(form, "button_StartDown");
+                        Application.DoEvents();
+                        Assert.Equal(new[] { "部分数据未能成功下载，请查看LOG文件！" }, boxes.Texts);
+                    }
+                });
+                Assert.Equal(text, File.ReadAllText(Path.Combine(save, "igs20863.sp3")));
+                Assert.False(File.Exists(Path.Combine(save, "igs20863.sp3.Z")));
+                Assert.False(File.Exists(Path.Combine(save, "igs20863.clk.Z")));
+                string log = File.ReadAllText(Path.Combine(save, DateTime.Now.ToString("yyyyMMdd") + ".log"));
+                Assert.Contains("/pub/gps/products/2086/igs20863.clk.Z  下载失败。", log);
+                Assert.DoesNotContain("sp3", log);
+            }
+            finally
+            {
+                Utility.FtpServer.WHUFtpServer = whu;
+                Settings.Default.SavePath = "DownloadData";
+                server.Kill();
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void Download_EmptyListIsRefused()
+        {
+            Run(() =>
+            {
+                using (var boxes = new MessageBoxes())
+                using (var form = ShowMain())
+                {
+                    Click(form, "button_StartDown");
+                    Application.DoEvents();
+                    Assert.Equal(new[] { "下载列表不能为空！" }, boxes.Texts);
+                }
+            });
+        }
+    }
+}
