@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using IGSDataDownloader.Properties;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +20,7 @@ namespace IGSDataDownloader.Tests
     static class FormDriver
     {
         static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+        static readonly string settingsHome = Path.Combine(Path.GetTempPath(), "igs-settings-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>
         /// One STA thread for all forms, as in the program: Windows Forms posts the worker's
@@ -25,6 +28,9 @@ namespace IGSDataDownloader.Tests
         /// </summary>
         static FormDriver()
         {
+            // The program's user settings go to a folder of this run's own.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", settingsHome);
+
             var thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -54,6 +60,16 @@ namespace IGSDataDownloader.Tests
             }
             if (error != null)
                 throw new Exception("UI test failed", error);
+        }
+
+        /// <summary>
+        /// The settings of a fresh install: nothing stored yet.
+        /// </summary>
+        public static void FreshSettings()
+        {
+            if (Directory.Exists(settingsHome))
+                Directory.Delete(settingsHome, true);
+            Settings.Default.Reload();
         }
 
         public static frmMain ShowMain()

@@ -40,7 +40,7 @@ namespace IGSDataDownloader.Tests
         {
             Run(() =>
             {
-                Settings.Default.SavePath = "DownloadData";
+                FreshSettings();
                 using (var form = ShowMain())
                 {
                     Assert.Equal("观测文件（*.*d）", Find<ComboBox>(form, "comboBox_DataType").Text);
@@ -185,6 +185,7 @@ namespace IGSDataDownloader.Tests
         {
             Run(() =>
             {
+                FreshSettings();
                 using (var form = ShowMainFor(new DateTime(2020, 1, 1)))
                 {
                     WhenShown<frmSetting>(d =>
@@ -195,13 +196,15 @@ namespace IGSDataDownloader.Tests
                         Click(d, "button_OK");
                     });
                     Click(form, "button_Set");
-                    Assert.Equal("user@example.com", Settings.Default.Email);
                     Add(form, "精密星历（*.sp3）");
                     Assert.Equal(new[] { "ftp://garner.ucsd.edu/pub/products/2086/igs20863.sp3.Z" }, Urls(form));
                 }
-                Settings.Default.ServerAddress = "WHU";
-                Settings.Default.Email = "";
-                Settings.Default.Save();
+                // The choices are kept for the next start, and the settings left alone stay as they were.
+                Settings.Default.Reload();
+                Assert.Equal("SOPAC", Settings.Default.ServerAddress);
+                Assert.Equal("user@example.com", Settings.Default.Email);
+                Assert.Equal("DownloadData", Settings.Default.SavePath);
+                FreshSettings();
             });
         }
     }
