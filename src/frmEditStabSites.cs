@@ -19,8 +19,8 @@ namespace IGSDataDownloader
 
         private void button_OK_Click(object sender, EventArgs e)
         {
-            // 测站名之间以空格、逗号或分号分隔，空项被忽略
-            string[] names = textBox_StabSites.Text.Split(new char[] { ' ', ',', ';', '，', '；', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            // 测站名之间以空格或逗号分隔，空项被忽略
+            string[] names = textBox_StabSites.Text.Split(new char[] { ' ', ',', '，', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             if (names.Length > 0)
                 StabSites = names.ToList();
 
