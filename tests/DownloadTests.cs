@@ -53,17 +53,12 @@ namespace IGSDataDownloader.Tests
                 Run(() =>
                 {
                     Settings.Default.SavePath = save;
-                    Settings.Default.ServerAddress = "WHU";
                     Utility.FtpServer.WHUFtpServer = "ftp://127.0.0.1:" + port + "/pub/gps/";
                     using (var boxes = new MessageBoxes())
-                    using (var form = ShowMain())
+                    using (var form = ShowMainFor(new DateTime(2020, 1, 1)))
                     {
-                        Find<DateTimePicker>(form, "dateTimePicker1").Value = new DateTime(2020, 1, 1);
-                        var type = Find<ComboBox>(form, "comboBox_DataType");
-                        type.SelectedItem = "精密星历（*.sp3）";
-                        Click(form, "button_AddDataType");
-                        type.SelectedItem = "精密钟差（*.clk）";
-                        Click(form, "button_AddDataType");
+                        Add(form, "精密星历（*.sp3）");
+                        Add(form, "精密钟差（*.clk）");
 
                         Click(form, "button_StartDown");
                         Application.DoEvents();

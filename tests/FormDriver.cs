@@ -80,6 +80,26 @@ namespace IGSDataDownloader.Tests
             return form;
         }
 
+        /// <summary>
+        /// The main form on a chosen date, with the data centre set as 更多设置 saves it.
+        /// </summary>
+        public static frmMain ShowMainFor(DateTime date, string server = "WHU")
+        {
+            Settings.Default.ServerAddress = server;
+            var form = ShowMain();
+            Find<DateTimePicker>(form, "dateTimePicker1").Value = date;
+            return form;
+        }
+
+        /// <summary>
+        /// Picks a data type and clicks 添加.
+        /// </summary>
+        public static void Add(frmMain form, string type)
+        {
+            Find<ComboBox>(form, "comboBox_DataType").SelectedItem = type;
+            Click(form, "button_AddDataType");
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();

@@ -16,20 +16,6 @@ namespace IGSDataDownloader.Tests
     {
         const string WHU = "ftp://igs.gnsswhu.cn/pub/gps/";
 
-        static frmMain ShowMainFor(DateTime date, string server = "WHU")
-        {
-            Settings.Default.ServerAddress = server;
-            var form = ShowMain();
-            Find<DateTimePicker>(form, "dateTimePicker1").Value = date;
-            return form;
-        }
-
-        static void Add(frmMain form, string type)
-        {
-            Find<ComboBox>(form, "comboBox_DataType").SelectedItem = type;
-            Click(form, "button_AddDataType");
-        }
-
         static string Status(frmMain form)
         {
             return Find<StatusStrip>(form, "statusStrip1").Items[0].Text;
