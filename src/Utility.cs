@@ -383,30 +383,30 @@ namespace IGSDataDownloader
                 request.Method = WebRequestMethods.Ftp.DownloadFile;
 
                 // Get the response to the Ftp request and the associated stream.
-                FtpWebResponse response = (FtpWebResponse)request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-
+                using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
+                using (Stream responseStream = response.GetResponseStream())
                 //创建文件存储目录
-                FileStream fs = new FileStream(fileNameSaveAs, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.Write);
-
-                // Buffer for the downloaded data
-                int bufferSize = 1048576;
-                int bytesSize = 0;
-                byte[] buffer = new byte[bufferSize];
-
-                // Download the file until the download is completed.
-                int readCount = responseStream.Read(buffer, 0, bufferSize);
-                while (readCount > 0)
+                using (FileStream fs = new FileStream(fileNameSaveAs, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write))
                 {
-                    bytesSize += readCount;
+                    // Buffer for the downloaded data
+                    int bufferSize = 1048576;
+                    int bytesSize = 0;
+                    byte[] buffer = new byte[bufferSize];
 
-                    fs.Write(buffer, 0, readCount);
-                    readCount = responseStream.Read(buffer, 0, bufferSize);
+                    // Download the file until the download is completed.
+                    int readCount = responseStream.Read(buffer, 0, bufferSize);
+                    while (readCount > 0)
+                    {
+                        bytesSize += readCount;
+
+                        fs.Write(buffer, 0, readCount);
+                        readCount = responseStream.Read(buffer, 0, bufferSize);
+                    }
+
+                    responseStream.Close();
+                    fs.Close();
+                    response.Close();
                 }
-
-                responseStream.Close();
-                fs.Close();
-                response.Close();
 
                 // Every download is treated as an archive. If 7-Zip cannot open the file, the
                 // catch below deletes it and the method returns false, even though the bytes
