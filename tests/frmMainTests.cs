@@ -21,6 +21,14 @@ namespace IGSDataDownloader.Tests
             return Find<StatusStrip>(form, "statusStrip1").Items[0].Text;
         }
 
+        /// <summary>
+        /// Answers the next 添加观测站 dialog: types the stations, then clicks the button.
+        /// </summary>
+        static void WhenStationsAsked(string stations, string button)
+        {
+            WhenShown<frmEditStabSites>(d => { Find<TextBox>(d, "textBox_StabSites").Text = stations; Click(d, button); });
+        }
+
         [Fact]
         public void Start_ShowsFirstTypeSavedPathTodayLimitAndIcon()
         {
@@ -45,20 +53,20 @@ namespace IGSDataDownloader.Tests
                 using (var boxes = new MessageBoxes())
                 using (var form = ShowMainFor(new DateTime(2020, 1, 1)))
                 {
-                    WhenShown<frmEditStabSites>(d => { Find<TextBox>(d, "textBox_StabSites").Text = " bjfs  wuhn "; Click(d, "button_OK"); });
+                    WhenStationsAsked(" bjfs  wuhn ", "button_OK");
                     Add(form, "观测文件（*.*d）");
                     Assert.Equal(new[] { "观测数据 / bjfs0010.20d", "观测数据 / wuhn0010.20d" }, Rows(form));
                     Assert.Equal(new[] { WHU + "data/daily/2020/001/20d/bjfs0010.20d.Z", WHU + "data/daily/2020/001/20d/wuhn0010.20d.Z" }, Urls(form));
                     Assert.Equal("共选择的文件数：2 个", Status(form));
 
-                    WhenShown<frmEditStabSites>(d => { Find<TextBox>(d, "textBox_StabSites").Text = "  "; Click(d, "button_OK"); });
+                    WhenStationsAsked("  ", "button_OK");
                     Add(form, "观测文件（*.*d）");
-                    WhenShown<frmEditStabSites>(d => { Find<TextBox>(d, "textBox_StabSites").Text = "pots"; Click(d, "button_Cancel"); });
+                    WhenStationsAsked("pots", "button_Cancel");
                     Add(form, "观测文件（*.*d）");
                     Assert.Equal(2, Urls(form).Count);
                     Assert.Empty(boxes.Texts);
 
-                    WhenShown<frmEditStabSites>(d => { Find<TextBox>(d, "textBox_StabSites").Text = "wuhn,pots"; Click(d, "button_OK"); });
+                    WhenStationsAsked("wuhn,pots", "button_OK");
                     Add(form, "观测文件（*.*d）");
                     Application.DoEvents();
                     Assert.Equal(new[] { "部分文件已在下载列表中" }, boxes.Texts);
