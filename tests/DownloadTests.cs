@@ -12,7 +12,7 @@ using static IGSDataDownloader.Tests.FormDriver;
 namespace IGSDataDownloader.Tests
 {
     /// <summary>
-    /// Job 8, 开始下载, against a real FTP server on 127.0.0.1 holding .Z files in the WHU layout.
+    /// 开始下载 against a real FTP server on 127.0.0.1 holding .Z files in the WHU layout.
     /// </summary>
     public class DownloadTests
     {

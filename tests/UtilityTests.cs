@@ -7,7 +7,7 @@ using Xunit;
 namespace IGSDataDownloader.Tests
 {
     /// <summary>
-    /// Job 9: the log and date rules of Utility.
+    /// The log and date rules of Utility.
     /// </summary>
     public class UtilityTests
     {

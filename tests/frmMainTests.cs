@@ -9,8 +9,8 @@ using static IGSDataDownloader.Tests.FormDriver;
 namespace IGSDataDownloader.Tests
 {
     /// <summary>
-    /// Jobs 1 to 7, through frmMain as the program builds it. The date 2020-01-01 is GPS week
-    /// 2086, day 3, day of year 001.
+    /// The list, folder and settings of frmMain as the program builds it. The date 2020-01-01
+    /// is GPS week 2086, day 3, day of year 001.
     /// </summary>
     public class frmMainTests
     {
