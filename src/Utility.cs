@@ -252,7 +252,7 @@ namespace IGSDataDownloader
         public class ListViewSort : IComparer
         {
             private int col;
-            private bool descK;
+            private bool desc;
             public ListViewSort()
             {
                 col = 0;
@@ -261,7 +261,7 @@ namespace IGSDataDownloader
             {
                 // Desc must be a boxed bool, or the cast throws. The parameterless constructor
                 // sorts column 0 ascending.
-                descK = (bool)Desc;
+                desc = (bool)Desc;
                 col = column;
             }
             public int Compare(object x, object y)
@@ -272,7 +272,7 @@ namespace IGSDataDownloader
                 // text ("10" before "9"). The column index must exist on both items.
                 returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
                 ((ListViewItem)y).SubItems[col].Text);
-                if (descK)
+                if (desc)
                     return -returnVal;
                 else
                     return returnVal;
