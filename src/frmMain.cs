@@ -141,8 +141,6 @@ namespace IGSDataDownloader
 
             var stabNames = fe.StabSites;
 
-            int count = listView_Data.Items.Count;
-
             bool hasExist = false;
 
             IGS igs = GetIGSServer();
